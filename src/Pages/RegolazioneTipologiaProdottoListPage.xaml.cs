@@ -1,0 +1,16 @@
+using FreshMvvm;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenteTix.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RegolazioneTipologiaProdottoListPage : FreshBaseContentPage
+    {
+        public RegolazioneTipologiaProdottoListPage()
+        {
+            // Builds the XAML list bound to values, text and SelectedValue.
+            InitializeComponent();
+        }
+    }
+}
