@@ -1,6 +1,5 @@
 using FreshMvvm;
 using RenteTix.Models;
-using RenteTix.Plugins;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;

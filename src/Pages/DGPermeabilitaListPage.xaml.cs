@@ -1,10 +1,6 @@
-using RenteTix.App.Constants;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FreshMvvm;
-using RenteTix.Services.Backend.Database.Model;
-using RenteTix.App.Classes;
-using RenteTix.App.Converters;
 
 namespace RenteTix.Pages
 {

@@ -1,4 +1,3 @@
-using RenteTix.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FreshMvvm;

@@ -1,8 +1,5 @@
 using FreshMvvm;
 using Xamarin.Forms;
-using RenteTix.DataManager.Common;
-using RenteTix.DataManager;
-using RenteTix.Enums;
 
 namespace RenteTix.Pages
 {

@@ -1,10 +1,7 @@
 namespace RenteTix.Pages {
-	using RenteTix.Dto;
-	using RenteTix.Services;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
 	[XamlCompilation (XamlCompilationOptions.Compile)]
-	[XamlFilePath ("Pages/EmissioneTerminaleErogazioneListPage.xaml")]
 	public partial class EmissioneTerminaleErogazioneListPage : global::FreshMvvm.FreshBaseContentPage {
 		public EmissioneTerminaleErogazioneListPage ()
 		{

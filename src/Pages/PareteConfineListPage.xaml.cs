@@ -1,5 +1,3 @@
-using RenteTix.Utilities;
-using RenteTix.DomainObjects;
 using RenteTix.PageModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

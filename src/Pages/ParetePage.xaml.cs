@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 using FreshMvvm;
 
-using RenteTix.Model;
 
 
 namespace RenteTix.Pages

@@ -1,4 +1,3 @@
-using RenteTix.ViewModels;
 using FreshMvvm;
 using Xamarin.Forms.Xaml;
 

@@ -1,0 +1,8 @@
+using FreshMvvm;
+
+namespace RenteTix.PageModels
+{
+    public class SolaioConfineListPageModel : FreshBasePageModel
+    {
+    }
+}
