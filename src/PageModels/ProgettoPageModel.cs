@@ -28,5 +28,16 @@ namespace RenteTix.PageModels
                 });
             }
         }
+
+        public ICommand EditZoneCommand
+        {
+            get
+            {
+                return new Command(async () =>
+                {
+                    await CoreMethods.PushPageModel<ZonaListPageModel>(_pratica, false, true);
+                });
+            }
+        }
     }
 }

@@ -78,7 +78,13 @@ namespace RenteTix.Host
             _shown?.SendDisappearing();
             _shown = top;
             top.IsPlatformEnabled = true;
-            top.SendAppearing();
+            // As after a phone's page animation, the page appears once the work that the page
+            // before it started on leaving (its save) has ended.
+            _context.WhenIdle(() =>
+            {
+                if (CurrentPage == top)
+                    top.SendAppearing();
+            });
         }
 
         void Alert(AlertArguments alert)

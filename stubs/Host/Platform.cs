@@ -87,6 +87,7 @@ namespace RenteTix.Host
     public class PhoneSynchronizationContext : SynchronizationContext
     {
         readonly Queue<(SendOrPostCallback, object)> _queue = new Queue<(SendOrPostCallback, object)>();
+        readonly Queue<Action> _whenIdle = new Queue<Action>();
         readonly AutoResetEvent _signal = new AutoResetEvent(false);
         int _operations;
         int _mainThread;
@@ -116,6 +117,9 @@ namespace RenteTix.Host
             _signal.Set();
         }
 
+        /// <summary>Runs the action once nothing is queued or running any more.</summary>
+        public void WhenIdle(Action action) => _whenIdle.Enqueue(action);
+
         /// <summary>Runs an action on this thread as the main thread, then everything it leaves queued or running.</summary>
         public void Run(Action action, TimeSpan timeout)
         {
@@ -135,6 +139,11 @@ namespace RenteTix.Host
                     if (next != null)
                     {
                         next.Value.Item1(next.Value.Item2);
+                        continue;
+                    }
+                    if (Volatile.Read(ref _operations) <= 0 && _whenIdle.Count > 0)
+                    {
+                        _whenIdle.Dequeue()();
                         continue;
                     }
                     if (Volatile.Read(ref _operations) <= 0 || DateTime.UtcNow > end)
