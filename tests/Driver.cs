@@ -26,6 +26,16 @@ namespace RenteTix.Tests
             Restart();
         }
 
+        /// <summary>
+        /// A new pratica "Casa" with the zones "Giorno" and "Notte", left on the page of a new room
+        /// "Camera" (14 m²) of "Notte".
+        /// </summary>
+        public static Driver OnNewVano()
+        {
+            return new Driver().Do("AddPraticaCommand", "PraticaName = Casa", "SaveCommand", "EditZoneCommand", "InsertZonaCommand", "ZonaDescrizione = Giorno", "back",
+                "InsertZonaCommand", "ZonaDescrizione = Notte", "VaniCommand", "InsertVanoCommand", "VanoDescrizione = Camera", "VanoSuperficieUtile = 14");
+        }
+
         /// <summary>Starts the app again on the same data folder.</summary>
         public Driver Restart()
         {

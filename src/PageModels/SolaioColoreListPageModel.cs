@@ -1,8 +1,76 @@
+using System;
 using FreshMvvm;
+using RenteTix.Models;
+using Xamarin.Forms;
+using System.Windows.Input;
+using System.Collections.ObjectModel;
 
 namespace RenteTix.PageModels
 {
-    public class SolaioColoreListPageModel : FreshBasePageModel
+    /// <summary>
+    /// Generic single-choice list for the floor colour: it writes the tapped value into the Solaio it
+    /// was given and pops that Solaio back to the caller.
+    /// </summary>
+    class SolaioColoreListPageModel : FreshBasePageModel
     {
+        Repository _repository = FreshIOC.Container.Resolve<Repository>();
+        public Solaio solaio;
+
+        public SolaioColoreListPageModel()
+        {
+            values = new ObservableCollection<string>();
+        }
+
+        public string text { get; private set; }
+
+        public ObservableCollection<string> values { get; private set; }
+
+        private string _selectedValue;
+        public string SelectedValue
+        {
+            get
+            {
+                return _selectedValue;
+            }
+            // Selecting an item runs the command at once; a null selection, as when the list is
+            // cleared, is ignored.
+            set
+            {
+                _selectedValue = value;
+                if (value != null)
+                {
+                    SelectedValueCommand.Execute(value);
+                }
+            }
+        }
+
+        public override void Init(object initData)
+        {
+            // Expects the object array built by SolaioPageModel: values at 0, title at 1, Solaio
+            // at 2.
+            object[] data = initData as object[];
+            values = data[0] as ObservableCollection<string>;
+            text = data[1] as string;
+            solaio = data[2] as Solaio;
+            base.Init(initData);
+        }
+
+        public override void ReverseInit(object returnedData)
+        {
+            base.ReverseInit(returnedData);
+        }
+
+        public ICommand SelectedValueCommand
+        {
+            get
+            {
+                return new Command(async (value) =>
+                {
+                    solaio.Colore = value as string;
+                    await CoreMethods.PopPageModel(solaio, false, true);
+                });
+            }
+        }
+
     }
 }
