@@ -35,6 +35,7 @@ namespace RenteTix.PageModels
         public override void Init(object initData)
         {
             elemento = initData as Elemento;
+            _note = elemento.Note;
             _isVisible = elemento.Tipologia != null;
             base.Init(initData);
         }

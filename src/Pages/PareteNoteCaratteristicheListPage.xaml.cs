@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using FreshMvvm;
+
+namespace RenteTix.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PareteNoteCaratteristicheListPage : FreshBaseContentPage
+    {
+        public PareteNoteCaratteristicheListPage()
+        {
+            // Builds the XAML list, whose values, text and SelectedValue bindings resolve against
+            // BindingContext.
+            InitializeComponent();
+        }
+    }
+}
