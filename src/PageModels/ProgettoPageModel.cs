@@ -39,5 +39,16 @@ namespace RenteTix.PageModels
                 });
             }
         }
+
+        public ICommand EditZoneConfinantiCommand
+        {
+            get
+            {
+                return new Command(async () =>
+                {
+                    await CoreMethods.PushPageModel<ZonaConfinanteListPageModel>(_pratica, false, true);
+                });
+            }
+        }
     }
 }
