@@ -144,6 +144,7 @@ namespace RenteTix.PageModels
 
             var client = new HttpClient();
             string url = "https://www.survey-portal.example/api/insertsopralluogo.aspx";
+            url = ServerAddress.Apply(url, "RENTETIX_PORTAL_URL");
             var uri = new Uri(string.Format(url, string.Empty));
 
             var postData = new List<KeyValuePair<string, string>>();

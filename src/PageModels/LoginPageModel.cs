@@ -91,6 +91,7 @@ namespace RenteTix.PageModels
 
                         var client = new System.Net.Http.HttpClient();
                         string url = "https://www.survey-portal.example/api/insertticket.aspx?mode=login&email=" + Uri.EscapeDataString(_email ?? string.Empty) + "&password=" + Uri.EscapeDataString(_password ?? string.Empty);
+                        url = ServerAddress.Apply(url, "RENTETIX_PORTAL_URL");
                         var uri = new Uri(string.Format(url, string.Empty));
                         var response = await client.GetAsync(uri);
                         if (response.IsSuccessStatusCode)

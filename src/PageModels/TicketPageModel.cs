@@ -90,6 +90,7 @@ namespace RenteTix.PageModels
                         idEntidade.Add(new KeyValuePair<string, string>("codicegiuditta", _codiceGiuditta));
                         HttpContent request = new FormUrlEncodedContent(idEntidade);
 
+                        url = ServerAddress.Apply(url, "RENTETIX_SUPPORT_URL");
                         var requestUri = new Uri(string.Format(url, string.Empty));
 
                         Task<HttpResponseMessage> t = httpClient.PostAsync(requestUri, request);
