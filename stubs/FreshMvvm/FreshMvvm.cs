@@ -56,7 +56,6 @@ namespace FreshMvvm
             var pageModelType = pageModel.GetType();
             var pageType = pageModelType.Assembly.GetType(pageModelType.FullName.Replace("PageModel", "Page"), true);
             var page = (Page)Activator.CreateInstance(pageType);
-            pageModel.CurrentPage = page;
             pageModel.CoreMethods = new PageModelCoreMethods(page, pageModel);
             page.Appearing += (sender, e) => pageModel.OnViewIsAppearing(sender, e);
             page.Disappearing += (sender, e) => pageModel.OnViewIsDisappearing(sender, e);
@@ -71,8 +70,6 @@ namespace FreshMvvm
         public event PropertyChangedEventHandler PropertyChanged;
 
         public PageModelCoreMethods CoreMethods { get; set; }
-
-        public Page CurrentPage { get; set; }
 
         public FreshBasePageModel PreviousPageModel { get; set; }
 
