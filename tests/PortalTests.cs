@@ -20,11 +20,7 @@ namespace RenteTix.Tests
         {
             Directory.CreateDirectory(_portalFolder);
             File.WriteAllText(Path.Combine(_portalFolder, "accounts.txt"), "tecnico@example.com\trentetix\tT0001\n");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _portal = new PortalServer(port, _portalFolder);
+            _portal = new PortalServer(FreePort(), _portalFolder);
             Environment.SetEnvironmentVariable("RENTETIX_PORTAL_URL", _portal.Address);
             Environment.SetEnvironmentVariable("RENTETIX_SUPPORT_URL", _portal.Address);
         }
@@ -34,6 +30,15 @@ namespace RenteTix.Tests
             Environment.SetEnvironmentVariable("RENTETIX_PORTAL_URL", null);
             Environment.SetEnvironmentVariable("RENTETIX_SUPPORT_URL", null);
             _portal.Dispose();
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         JsonNode Stored(string kind) => JsonNode.Parse(File.ReadAllText(Directory.GetFiles(Path.Combine(_portalFolder, kind)).Single()));
@@ -93,6 +98,32 @@ namespace RenteTix.Tests
             Assert.Contains("[alert] Login errato", app.Output.ToString());
             Assert.IsType<LoginPageModel>(app.PageModel);
             Assert.Equal("True", app.Value("ButtonEnable"));
+        }
+
+        [Fact]
+        public void AServerErrorIsShownAndTheButtonWorksAgain()
+        {
+            File.Delete(Path.Combine(_portalFolder, "accounts.txt"));
+            var app = LogIn(new Driver(), "AssistenzaCommand");
+            Assert.Contains("[alert] Errore: Errore durante il login", app.Output.ToString());
+            Assert.Equal("True", app.Value("ButtonEnable"));
+
+            File.WriteAllText(Path.Combine(_portalFolder, "accounts.txt"), "tecnico@example.com\trentetix\tT0001\n");
+            File.WriteAllText(Path.Combine(_portalFolder, "tickets"), "");
+            app.Do("LoginCommand", "Problema = Non si apre la pratica", "TicketCommand");
+            Assert.Contains("[alert] Errore: Errore durante la creazione del ticket", app.Output.ToString());
+            Assert.IsType<TicketPageModel>(app.PageModel);
+            Assert.Equal("True", app.Value("ButtonEnable"));
+        }
+
+        [Fact]
+        public void EsportaWithThePortalUnreachableShowsTheError()
+        {
+            var app = LogIn(new Driver().Do("AddPraticaCommand", "PraticaName = Casa", "SaveCommand", "back"), "EsportaPraticaCommand");
+            Environment.SetEnvironmentVariable("RENTETIX_PORTAL_URL", "http://127.0.0.1:" + FreePort());
+            app.Answers.Enqueue("y");
+            app.Do("select 1");
+            Assert.Contains("[alert] Esportazione: Problema durante l'esportazione della pratica!", app.Output.ToString());
         }
 
         [Fact]

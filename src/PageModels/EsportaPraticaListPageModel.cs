@@ -153,7 +153,16 @@ namespace RenteTix.PageModels
             postData.Add(new KeyValuePair<string, string>("sopralluogo", jsonObject));
             HttpContent content = new FormUrlEncodedContent(postData);
 
-            if ((await client.PostAsync(uri, content)).IsSuccessStatusCode)
+            bool esportato;
+            try
+            {
+                esportato = (await client.PostAsync(uri, content)).IsSuccessStatusCode;
+            }
+            catch (Exception)
+            {
+                esportato = false;
+            }
+            if (esportato)
             {
                 await CoreMethods.DisplayAlert("Esportazione", "Sopralluogo esportato con successo!", "Ok");
             }

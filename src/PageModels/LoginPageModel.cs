@@ -90,10 +90,11 @@ namespace RenteTix.PageModels
                         RaisePropertyChanged("SaveData");
 
                         var client = new System.Net.Http.HttpClient();
-                        string url = "https://www.survey-portal.example/api/insertticket.aspx?mode=login&email=" + Uri.EscapeDataString(_email ?? string.Empty) + "&password=" + Uri.EscapeDataString(_password ?? string.Empty);
+                        string url = "https://www.survey-portal.example/api/insertticket.aspx?mode=login";
                         url = ServerAddress.Apply(url, "RENTETIX_PORTAL_URL");
                         var uri = new Uri(string.Format(url, string.Empty));
-                        var response = await client.GetAsync(uri);
+                        var login = new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("email", _email ?? string.Empty), new KeyValuePair<string, string>("password", _password ?? string.Empty) });
+                        var response = await client.PostAsync(uri, login);
                         if (response.IsSuccessStatusCode)
                         {
                             var content = await response.Content.ReadAsStringAsync();
@@ -132,12 +133,20 @@ namespace RenteTix.PageModels
                                 }
                             }
                         }
+                        else
+                        {
+                            _isConnecting = false;
+                            RaisePropertyChanged("Connecting");
+                            RaisePropertyChanged("ButtonEnable");
+                            await CoreMethods.DisplayAlert("Errore", "Errore durante il login.\n\n" + response.StatusCode, "Ok");
+                        }
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
                         _isConnecting = false;
                         RaisePropertyChanged("Connecting");
                         RaisePropertyChanged("ButtonEnable");
+                        await CoreMethods.DisplayAlert("Errore", "Errore durante il login.\n\n" + e, "Ok");
                     }
                 });
             }

@@ -77,7 +77,7 @@ namespace RenteTix.PageModels
 
                         var os = Device.RuntimePlatform;
 
-                        var url = "http://support.example/tickets/insertticket.aspx?mode=insert";
+                        var url = "https://support.example/tickets/insertticket.aspx?mode=insert";
 
                         var httpClient = new HttpClient();
 
@@ -95,13 +95,19 @@ namespace RenteTix.PageModels
 
                         Task<HttpResponseMessage> t = httpClient.PostAsync(requestUri, request);
 
-                        // On success the app returns to the root page. A non-success status gives
-                        // no message and leaves the button disabled, because Connecting is reset
-                        // only in the catch block.
+                        // On success the app returns to the root page; otherwise the button is turned on
+                        // again and the error is shown.
                         if ((await t).IsSuccessStatusCode)
                         {
                             await CoreMethods.DisplayAlert("Ticket creato con successo", "Il tuo ticket è stato creato correttamente. Un nostro tecnico prenderà in carico la tua richiesta e ti risponderà nel più breve tempo possibile", "Ok");
                             await CoreMethods.PopToRoot();
+                        }
+                        else
+                        {
+                            _isConnecting = false;
+                            RaisePropertyChanged("Connecting");
+                            RaisePropertyChanged("ButtonEnable");
+                            await CoreMethods.DisplayAlert("Errore", "Errore durante la creazione del ticket.\n\n" + t.Result.StatusCode, "Ok");
                         }
                     }
                     catch (Exception e)

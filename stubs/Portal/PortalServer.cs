@@ -64,11 +64,6 @@ namespace RenteTix.Portal
             var request = context.Request;
             var query = request.QueryString;
             var path = request.Url.AbsolutePath.ToLowerInvariant();
-            if (path == "/api/insertticket.aspx" && query["mode"] == "login")
-            {
-                Reply(context.Response, 200, Login(query["email"], query["password"]) ?? "NOLOGIN");
-                return;
-            }
             if (request.HttpMethod != "POST")
             {
                 Reply(context.Response, 404, "not found");
@@ -77,7 +72,11 @@ namespace RenteTix.Portal
             NameValueCollection form;
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 form = HttpUtility.ParseQueryString(reader.ReadToEnd());
-            if (path == "/api/insertsopralluogo.aspx")
+            if (path == "/api/insertticket.aspx" && query["mode"] == "login")
+            {
+                Reply(context.Response, 200, Login(form["email"], form["password"]) ?? "NOLOGIN");
+            }
+            else if (path == "/api/insertsopralluogo.aspx")
             {
                 Store("sopralluoghi", new JsonObject
                 {
