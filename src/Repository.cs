@@ -431,10 +431,8 @@ namespace RenteTix
             try
             {
                 Elemento duplicateElemento = new Elemento();
-                // Assignment aliases the caller's object, so the new Elemento is discarded and the
-                // caller's instance itself gets a null Id and is then inserted as a new row; the
-                // caller's object ends up holding the duplicate's identity.
-                duplicateElemento = elemento;
+                // A copy of the caller's object, so the caller's instance keeps its own Id.
+                duplicateElemento = Newtonsoft.Json.JsonConvert.DeserializeObject<Elemento>(Newtonsoft.Json.JsonConvert.SerializeObject(elemento));
                 // Clearing Id lets InsertOrReplace treat the object as a new row, assuming Id is
                 // the auto-increment primary key on the model.
                 duplicateElemento.Id = null;
@@ -452,9 +450,8 @@ namespace RenteTix
             try
             {
                 Solaio duplicateSolaio = new Solaio();
-                // Same aliasing as the element and wall copies: the caller's Solaio is inserted as
-                // the new row and keeps the new Id.
-                duplicateSolaio = solaio;
+                // Copied as the element and wall are: the caller's Solaio keeps its own Id.
+                duplicateSolaio = Newtonsoft.Json.JsonConvert.DeserializeObject<Solaio>(Newtonsoft.Json.JsonConvert.SerializeObject(solaio));
                 duplicateSolaio.Id = null;
                 return await CreateSolaio(duplicateSolaio);
             }
@@ -468,13 +465,11 @@ namespace RenteTix
         {
             try
             {
-                // The source Id must be captured here, before the shared instance has its Id
-                // cleared and reassigned by the insert; the child lookup below depends on it.
+                // The source Id is captured here; the child lookup below depends on it.
                 var paretedId = parete.Id;
                 Parete duplicateParete = new Parete();
-                // This aliases the passed Parete rather than copying it, so after CreateParete the
-                // caller's object carries the new Id.
-                duplicateParete = parete;
+                // A copy of the passed Parete, so after CreateParete the caller's object keeps its Id.
+                duplicateParete = Newtonsoft.Json.JsonConvert.DeserializeObject<Parete>(Newtonsoft.Json.JsonConvert.SerializeObject(parete));
                 duplicateParete.Id = null;
                 // CreateParete returns null when the insert throws, in which case reading
                 // duplicateParete.Id below raises and the outer catch reports the failure;
@@ -512,9 +507,10 @@ namespace RenteTix
         {
             var datigenerali = GetDatiGenerali(pratica.Id);
             datigenerali.Wait();
-            // The child delete is started but not awaited, so it may complete after the case row
-            // is gone; if no general data exists, the null result is passed to DeleteAsync.
-            DeleteDatiGenerali(datigenerali.Result);
+            // The child delete ends before the case row is deleted; a case without general data
+            // has none to delete.
+            if (datigenerali.Result != null)
+                DeleteDatiGenerali(datigenerali.Result).Wait();
             return conn.DeleteAsync(pratica);
         }
 
@@ -532,27 +528,30 @@ namespace RenteTix
             vani.Wait();
             foreach (var vano in vani.Result)
             {
-                // Each DeleteVano call itself blocks on its child queries, but its returned delete
-                // task is not awaited.
-                DeleteVano(vano);
+                // Each DeleteVano call blocks on its child queries and its own delete.
+                DeleteVano(vano).Wait();
             }
             var capacitaTermica = GetCapacitaTermica(zona.Id);
             capacitaTermica.Wait();
-            // GetCapacitaTermica yields null when the zone has no record; the same applies to the
-            // three lookups that follow.
-            DeleteCapacitaTermica(capacitaTermica.Result);
+            // GetCapacitaTermica yields null when the zone has no record, and then nothing is
+            // deleted; the same applies to the three lookups that follow.
+            if (capacitaTermica.Result != null)
+                DeleteCapacitaTermica(capacitaTermica.Result).Wait();
 
             var emissione = GetEmissione(zona.Id);
             emissione.Wait();
-            DeleteEmissione(emissione.Result);
+            if (emissione.Result != null)
+                DeleteEmissione(emissione.Result).Wait();
 
             var regolazione = GetRegolazione(zona.Id);
             regolazione.Wait();
-            DeleteRegolazione(regolazione.Result);
+            if (regolazione.Result != null)
+                DeleteRegolazione(regolazione.Result).Wait();
 
             var ventilazione = GetVentilazione(zona.Id);
             ventilazione.Wait();
-            DeleteVentilazione(ventilazione.Result);
+            if (ventilazione.Result != null)
+                DeleteVentilazione(ventilazione.Result).Wait();
 
             return conn.DeleteAsync(zona);
         }
@@ -587,13 +586,13 @@ namespace RenteTix
             solai.Wait();
             foreach (var solaio in solai.Result)
             {
-                DeleteSolaio(solaio);
+                DeleteSolaio(solaio).Wait();
             }
             var pareti = GetAllParete(vano.Id);
             pareti.Wait();
             foreach (var parete in pareti.Result)
             {
-                DeleteParete(parete);
+                DeleteParete(parete).Wait();
             }
 
             return conn.DeleteAsync(vano);
@@ -613,7 +612,7 @@ namespace RenteTix
             elementi.Wait();
             foreach (var elemento in elementi.Result)
             {
-                DeleteElemento(elemento);
+                DeleteElemento(elemento).Wait();
             }
             return conn.DeleteAsync(parete);
         }

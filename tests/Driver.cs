@@ -51,17 +51,6 @@ namespace RenteTix.Tests
             return this;
         }
 
-        /// <summary>
-        /// Waits up to five seconds for a condition: the repository deletes child rows in tasks
-        /// that it does not await.
-        /// </summary>
-        public static void Eventually(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-                System.Threading.Thread.Sleep(50);
-            Assert.True(condition());
-        }
-
         public ScreenView Screen => Phone.Read();
 
         public string Title => Phone.CurrentPage.Title;

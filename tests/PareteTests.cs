@@ -97,7 +97,7 @@ namespace RenteTix.Tests
             app.Do("DeletePareteCommand 1");
             Assert.Empty(app.Rows("Pareti"));
             Assert.Equal("True", app.Value("EmptyView"));
-            Driver.Eventually(() => app.Repository.GetAllElemento(1).Result.Count == 0);
+            Assert.Empty(app.Repository.GetAllElemento(1).Result);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace RenteTix.Tests
             app.Do("DeleteZonaCommand 1");
             Assert.Empty(app.Rows("Zone"));
             Assert.Equal("True", app.Value("EmptyView"));
-            Driver.Eventually(() => app.Repository.GetAllVano(zonaId).Result.Count == 0);
+            Assert.Empty(app.Repository.GetAllVano(zonaId).Result);
         }
 
         [Fact]

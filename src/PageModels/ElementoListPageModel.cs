@@ -106,7 +106,11 @@ namespace RenteTix.PageModels
                 var tasks = _repository.DeleteElemento(_elemento);
                 tasks.Wait();
                 if (tasks.Result > 0)
+                {
                     Elementi.Remove(_elemento);
+                    _emptyView = Elementi.Count == 0;
+                    RaisePropertyChanged("EmptyView");
+                }
                 else
                     await CoreMethods.DisplayAlert("Errore", "Errore durante l'eliminazione dell'elemento", "Ok");
             }

@@ -87,8 +87,8 @@ namespace RenteTix.PageModels
 
         private async void DuplicateParete(Parete _parete)
         {
-            // The repository stores the given instance itself as the copy, with copies of its
-            // elements, so the list is read again to show the original and the copy as stored.
+            // The repository stores a copy of the wall with copies of its elements, so the list is
+            // read again to show the copy as stored.
             if (await CoreMethods.DisplayAlert("Duplicazione", "Vuoi duplicare la parete '" + _parete.Descrizione + "'?", "Ok", "Annulla"))
             {
                 await _repository.DuplicateParete(_parete);

@@ -87,8 +87,7 @@ namespace RenteTix.PageModels
 
         private async void DuplicateSolaio(Solaio _solaio)
         {
-            // The repository stores the given instance itself as the copy, so the list is read
-            // again to show the original and the copy as stored.
+            // The list is read again to show the copy as stored.
             if (await CoreMethods.DisplayAlert("Duplicazione", "Vuoi duplicare il solaio '" + _solaio.Descrizione + "'?", "Ok", "Annulla"))
             {
                 await _repository.DuplicateSolaio(_solaio);

@@ -143,6 +143,8 @@ namespace RenteTix.PageModels
                 if (t.Result > 0)
                 {
                     Vani.Remove(_vano);
+                    _emptyView = Vani.Count == 0;
+                    RaisePropertyChanged("EmptyView");
                 }
                 else
                 {
