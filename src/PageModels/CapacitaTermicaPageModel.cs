@@ -60,12 +60,12 @@ namespace RenteTix.PageModels
         /// copies mainly serve to refresh the view; a popped value that is not a CapacitaTermica
         /// makes the cast yield null and throws here.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _capacitaTermica.TipologiaParetiEsterne = (returndData as CapacitaTermica).TipologiaParetiEsterne;
-            _capacitaTermica.PosizionamentoIsolamento = (returndData as CapacitaTermica).PosizionamentoIsolamento;
-            _capacitaTermica.MaterialeIntonaciParetiEsterne = (returndData as CapacitaTermica).MaterialeIntonaciParetiEsterne;
-            _capacitaTermica.MaterialePavimenti = (returndData as CapacitaTermica).MaterialePavimenti;
+            _capacitaTermica.TipologiaParetiEsterne = (returnedData as CapacitaTermica).TipologiaParetiEsterne;
+            _capacitaTermica.PosizionamentoIsolamento = (returnedData as CapacitaTermica).PosizionamentoIsolamento;
+            _capacitaTermica.MaterialeIntonaciParetiEsterne = (returnedData as CapacitaTermica).MaterialeIntonaciParetiEsterne;
+            _capacitaTermica.MaterialePavimenti = (returnedData as CapacitaTermica).MaterialePavimenti;
             RaisePropertyChanged("CapacitaTermicaTipologiaParetiEsterne");
             RaisePropertyChanged("CapacitaTermicaPosizionamentoIsolamento");
             RaisePropertyChanged("CapacitaTermicaMaterialeIntonaciParetiEsterne");

@@ -62,9 +62,9 @@ namespace RenteTix.PageModels
         /// Only the wind permeability comes back from a child page, so it is the only field copied
         /// and refreshed.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _datigenerali.PermeabilitaVento = (returndData as DatiGenerali).PermeabilitaVento;
+            _datigenerali.PermeabilitaVento = (returnedData as DatiGenerali).PermeabilitaVento;
             RaisePropertyChanged("DatiGeneraliPermeabilitaVento");
         }
 

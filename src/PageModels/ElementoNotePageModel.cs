@@ -40,9 +40,9 @@ namespace RenteTix.PageModels
             base.Init(initData);
         }
 
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            Note = (returndData as Elemento).Note;
+            Note = (returnedData as Elemento).Note;
             RaisePropertyChanged("Note");
         }
 

@@ -106,10 +106,10 @@ namespace RenteTix.PageModels
             RaisePropertyChanged("ElementoNote");
         }
 
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _elemento.Tipologia = (returndData as Elemento).Tipologia;
-            _elemento.Note = (returndData as Elemento).Note;
+            _elemento.Tipologia = (returnedData as Elemento).Tipologia;
+            _elemento.Note = (returnedData as Elemento).Note;
 
             RaisePropertyChanged("ElementoTipologia");
             if (object.Equals(null, _elemento.Descrizione) || _elemento.Descrizione.Equals(""))

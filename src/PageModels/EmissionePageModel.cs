@@ -96,9 +96,9 @@ namespace RenteTix.PageModels
             RaisePropertyChanged("EmissioneAusiliariFunzionamentoContinuo");
         }
 
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _emissione.TerminaleErogazione = (returndData as Emissione).TerminaleErogazione;
+            _emissione.TerminaleErogazione = (returnedData as Emissione).TerminaleErogazione;
             RaisePropertyChanged("EmissioneTerminaleErogazione");
             RaisePropertyChanged("EnableFattoreCorrettivo");
         }

@@ -320,13 +320,13 @@ namespace RenteTix.PageModels
         /// The pick-list and note pages pop back with the same Parete instance they were given, and
         /// these fields are copied back from it.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _parete.Orientamento = (returndData as Parete).Orientamento;
-            _parete.Colore = (returndData as Parete).Colore;
-            _parete.ConfineZonaId = (returndData as Parete).ConfineZonaId;
-            _parete.ConfinanteTipo = (returndData as Parete).ConfinanteTipo;
-            _parete.Note = (returndData as Parete).Note;
+            _parete.Orientamento = (returnedData as Parete).Orientamento;
+            _parete.Colore = (returnedData as Parete).Colore;
+            _parete.ConfineZonaId = (returnedData as Parete).ConfineZonaId;
+            _parete.ConfinanteTipo = (returnedData as Parete).ConfinanteTipo;
+            _parete.Note = (returnedData as Parete).Note;
 
             RaisePropertyChanged("PareteOrientamento");
             RaisePropertyChanged("PareteColore");

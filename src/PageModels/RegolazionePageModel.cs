@@ -63,10 +63,10 @@ namespace RenteTix.PageModels
         /// <summary>
         /// Both pick-lists pop back the same Regolazione instance they were given.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _regolazione.Sistema = (returndData as Regolazione).Sistema;
-            _regolazione.TipologiaProdotto = (returndData as Regolazione).TipologiaProdotto;
+            _regolazione.Sistema = (returnedData as Regolazione).Sistema;
+            _regolazione.TipologiaProdotto = (returnedData as Regolazione).TipologiaProdotto;
             RaisePropertyChanged("RegolazioneSistema");
             RaisePropertyChanged("RegolazioneTipologiaProdotto");
         }

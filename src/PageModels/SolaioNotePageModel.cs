@@ -30,7 +30,7 @@ namespace RenteTix.PageModels
             base.Init(initData);
         }
 
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
             RaisePropertyChanged("Note");
         }

@@ -367,12 +367,12 @@ namespace RenteTix.PageModels
         /// The pick-list and note pages pop back with the same Solaio instance they were given, and
         /// these fields are copied back from it.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _solaio.Tipologia = (returndData as Solaio).Tipologia;
-            _solaio.ConfineZonaId = (returndData as Solaio).ConfineZonaId;
-            _solaio.ConfinanteTipo = (returndData as Solaio).ConfinanteTipo;
-            _solaio.Note = (returndData as Solaio).Note;
+            _solaio.Tipologia = (returnedData as Solaio).Tipologia;
+            _solaio.ConfineZonaId = (returnedData as Solaio).ConfineZonaId;
+            _solaio.ConfinanteTipo = (returnedData as Solaio).ConfinanteTipo;
+            _solaio.Note = (returnedData as Solaio).Note;
 
             RaisePropertyChanged("SolaioTipologia");
             RaisePropertyChanged("SolaioNote");

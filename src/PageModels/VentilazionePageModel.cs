@@ -54,9 +54,9 @@ namespace RenteTix.PageModels
         /// <summary>
         /// The pick-list pops back the same Ventilazione instance it was given.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _ventilazione.Tipologia = (returndData as Ventilazione).Tipologia;
+            _ventilazione.Tipologia = (returnedData as Ventilazione).Tipologia;
             RaisePropertyChanged("VentilazioneTipologia");
         }
 

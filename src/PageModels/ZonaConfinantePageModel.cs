@@ -95,9 +95,9 @@ namespace RenteTix.PageModels
         /// <summary>
         /// The type picker pops back the same ZonaConfinante it was given.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _zonaConfinante.Tipologia = (returndData as ZonaConfinante).Tipologia;
+            _zonaConfinante.Tipologia = (returnedData as ZonaConfinante).Tipologia;
             RaisePropertyChanged("ZonaConfinanteTipologia");
         }
 

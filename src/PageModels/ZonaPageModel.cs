@@ -123,9 +123,9 @@ namespace RenteTix.PageModels
         /// <summary>
         /// The classification picker pops back the same Zona it was given.
         /// </summary>
-        public override void ReverseInit(object returndData)
+        public override void ReverseInit(object returnedData)
         {
-            _zona.Classificazione = (returndData as Zona).Classificazione;
+            _zona.Classificazione = (returnedData as Zona).Classificazione;
             RaisePropertyChanged("ZonaClassificazione");
         }
 
