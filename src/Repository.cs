@@ -430,9 +430,8 @@ namespace RenteTix
         {
             try
             {
-                Elemento duplicateElemento = new Elemento();
                 // A copy of the caller's object, so the caller's instance keeps its own Id.
-                duplicateElemento = Newtonsoft.Json.JsonConvert.DeserializeObject<Elemento>(Newtonsoft.Json.JsonConvert.SerializeObject(elemento));
+                Elemento duplicateElemento = Newtonsoft.Json.JsonConvert.DeserializeObject<Elemento>(Newtonsoft.Json.JsonConvert.SerializeObject(elemento));
                 // Clearing Id lets InsertOrReplace treat the object as a new row, assuming Id is
                 // the auto-increment primary key on the model.
                 duplicateElemento.Id = null;
@@ -449,9 +448,8 @@ namespace RenteTix
         {
             try
             {
-                Solaio duplicateSolaio = new Solaio();
                 // Copied as the element and wall are: the caller's Solaio keeps its own Id.
-                duplicateSolaio = Newtonsoft.Json.JsonConvert.DeserializeObject<Solaio>(Newtonsoft.Json.JsonConvert.SerializeObject(solaio));
+                Solaio duplicateSolaio = Newtonsoft.Json.JsonConvert.DeserializeObject<Solaio>(Newtonsoft.Json.JsonConvert.SerializeObject(solaio));
                 duplicateSolaio.Id = null;
                 return await CreateSolaio(duplicateSolaio);
             }
@@ -466,10 +464,9 @@ namespace RenteTix
             try
             {
                 // The source Id is captured here; the child lookup below depends on it.
-                var paretedId = parete.Id;
-                Parete duplicateParete = new Parete();
+                var pareteId = parete.Id;
                 // A copy of the passed Parete, so after CreateParete the caller's object keeps its Id.
-                duplicateParete = Newtonsoft.Json.JsonConvert.DeserializeObject<Parete>(Newtonsoft.Json.JsonConvert.SerializeObject(parete));
+                Parete duplicateParete = Newtonsoft.Json.JsonConvert.DeserializeObject<Parete>(Newtonsoft.Json.JsonConvert.SerializeObject(parete));
                 duplicateParete.Id = null;
                 // CreateParete returns null when the insert throws, in which case reading
                 // duplicateParete.Id below raises and the outer catch reports the failure;
@@ -479,7 +476,7 @@ namespace RenteTix
                 // Elements are read by the original wall's Id, so each one found is re-parented to
                 // the new wall and inserted as a new row; the loaded instances themselves are
                 // mutated.
-                var elementi = GetAllElemento(paretedId);
+                var elementi = GetAllElemento(pareteId);
                 // Blocking Wait inside an async method ties up the calling thread until the query
                 // finishes.
                 elementi.Wait();
