@@ -19,8 +19,7 @@ namespace RenteTix
 
 
 
-			var OS = Device.RuntimePlatform;
-			switch (OS) {
+			switch (Device.RuntimePlatform) {
 
 			// Only iOS gets these colours; other platforms keep the default navigation bar.
 			case "iOS":

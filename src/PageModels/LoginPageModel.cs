@@ -98,7 +98,7 @@ namespace RenteTix.PageModels
                         if (response.IsSuccessStatusCode)
                         {
                             var content = await response.Content.ReadAsStringAsync();
-                            if (content.ToString().Equals("NOLOGIN"))
+                            if (content.Equals("NOLOGIN"))
                             {
                                 _isConnecting = false;
                                 RaisePropertyChanged("Connecting");
@@ -119,7 +119,7 @@ namespace RenteTix.PageModels
                                 _isConnecting = false;
                                 RaisePropertyChanged("Connecting");
                                 RaisePropertyChanged("ButtonEnable");
-                                string codiceGiuditta = content.ToString();
+                                string codiceGiuditta = content;
                                 if (_mode.Equals("ticket"))
                                 {
                                     Object[] data = new object[] { _email, codiceGiuditta };

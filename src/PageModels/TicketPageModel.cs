@@ -81,23 +81,23 @@ namespace RenteTix.PageModels
 
                         var httpClient = new HttpClient();
 
-                        List<KeyValuePair<string, string>> idEntidade = new List<KeyValuePair<string, string>>();
-                        idEntidade.Add(new KeyValuePair<string, string>("email", _email));
-                        idEntidade.Add(new KeyValuePair<string, string>("prodotto", "12"));
+                        List<KeyValuePair<string, string>> postData = new List<KeyValuePair<string, string>>();
+                        postData.Add(new KeyValuePair<string, string>("email", _email));
+                        postData.Add(new KeyValuePair<string, string>("prodotto", "12"));
                         // The platform name is appended after a blank line so support can tell
                         // which device the report came from.
-                        idEntidade.Add(new KeyValuePair<string, string>("problema", _problema + "\n\n" + os));
-                        idEntidade.Add(new KeyValuePair<string, string>("codicegiuditta", _codiceGiuditta));
-                        HttpContent request = new FormUrlEncodedContent(idEntidade);
+                        postData.Add(new KeyValuePair<string, string>("problema", _problema + "\n\n" + os));
+                        postData.Add(new KeyValuePair<string, string>("codicegiuditta", _codiceGiuditta));
+                        HttpContent request = new FormUrlEncodedContent(postData);
 
                         url = ServerAddress.Apply(url, "RENTETIX_SUPPORT_URL");
                         var requestUri = new Uri(string.Format(url, string.Empty));
 
-                        Task<HttpResponseMessage> t = httpClient.PostAsync(requestUri, request);
+                        HttpResponseMessage response = await httpClient.PostAsync(requestUri, request);
 
                         // On success the app returns to the root page; otherwise the button is turned on
                         // again and the error is shown.
-                        if ((await t).IsSuccessStatusCode)
+                        if (response.IsSuccessStatusCode)
                         {
                             await CoreMethods.DisplayAlert("Ticket creato con successo", "Il tuo ticket è stato creato correttamente. Un nostro tecnico prenderà in carico la tua richiesta e ti risponderà nel più breve tempo possibile", "Ok");
                             await CoreMethods.PopToRoot();
@@ -107,7 +107,7 @@ namespace RenteTix.PageModels
                             _isConnecting = false;
                             RaisePropertyChanged("Connecting");
                             RaisePropertyChanged("ButtonEnable");
-                            await CoreMethods.DisplayAlert("Errore", "Errore durante la creazione del ticket.\n\n" + t.Result.StatusCode, "Ok");
+                            await CoreMethods.DisplayAlert("Errore", "Errore durante la creazione del ticket.\n\n" + response.StatusCode, "Ok");
                         }
                     }
                     catch (Exception e)
